@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace AudienceNetwork
+{
+    public class AdHandler : MonoBehaviour
+    {
+        /// <summary>
+        /// The queue is static, so it is shared by all instances and any instance's Update drains
+        /// it.
+        /// </summary>
+        private static readonly Queue<Action> executeOnMainThreadQueue = new Queue<Action>();
+
+        public void executeOnMainThread(Action action)
+        {
+            executeOnMainThreadQueue.Enqueue(action);
+        }
+
+        void Update()
+        {
+            // Actions queued while the queue is being drained also run in that same frame.
+            while (executeOnMainThreadQueue.Count > 0)
+            {
+                executeOnMainThreadQueue.Dequeue().Invoke();
+            }
+        }
+
+        public void removeFromParent()
+        {
+            // Removes only this component; the GameObject and any queued actions remain.
+            Destroy(this);
+        }
+    }
+}
