@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MainMenu : MonoBehaviour
+{
+    public static MainMenu _instance = null;
+
+    public Text txt_BuyCoins1;
+    public Text txt_BuyCoins2;
+    public Text txt_BuyCoins3;
+    public Text txt_BuyCoins4;
+    public Text txt_BuyCoins5;
+    public Text txt_NoAds6;
+    public Text txt_PlayerCoins;
+    public Text txt_PlayerCoinsMainMenu;
+
+    public GameObject lock_Panel;
+
+    void Awake()
+    {
+        _instance = this;
+    }
+}
