@@ -104,6 +104,7 @@ public class ColorRemover : MonoBehaviour  {
                          COLOR_GRID[j, i-1] = COLOR_GRID[j, i];
                          COLOR_GRID[j, i] = null;
                          COLOR_GRID[j, i-1].transform.position= new Vector2(xStart + j * 1.2f, yStart + (i-1) * 1.2f);
+                         COLOR_GRID[j, i-1].GetComponent<ColorController>().SetIndexValue(j, i-1);
                  }
                 }
             }
