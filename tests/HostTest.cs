@@ -26,9 +26,6 @@ public abstract class HostTest
         Application.platform = RuntimePlatform.LinuxPlayer;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Input.leftButton = false;
-        // Purchaser keeps its store in statics, as it would across Unity scene loads.
-        foreach (FieldInfo field in typeof(Purchaser).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            field.SetValue(null, null);
     }
 
     // Loads the scene as Unity would, and runs its first frame.
