@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is global state, so the tests run one at a time.
@@ -56,13 +54,6 @@ public abstract class HostTest
 
     protected static T Add<T>(params Type[] parts) where T : Component => Make(typeof(T).Name, parts).AddComponent<T>();
 
-    // Gives each public Text field of the script a label of its own.
-    protected static void Labels(Component script)
-    {
-        foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.FieldType == typeof(Text)))
-            field.SetValue(script, Add<Text>(typeof(RectTransform)));
-    }
-
     protected static void Frames(int count) => Engine.Run(count);
 
     protected static void Seconds(float seconds) => Engine.Run((int)Math.Round(seconds * 60));
@@ -82,6 +73,8 @@ public abstract class HostTest
         Input.leftButton = false;
         Frames(1);
     }
+
+    protected static long Coins() => DecryptionScript.DecryptionToLong(PlayerPrefs.GetString("TOTALCOINS"));
 
     protected static GameObject[] Clones() => SceneManager.GetActiveScene().GetRootGameObjects().Where(o => o.name.EndsWith("(Clone)")).ToArray();
 }

@@ -40,8 +40,6 @@ public class ScreenTests : HostTest
         return panel;
     }
 
-    static long Coins() => DecryptionScript.DecryptionToLong(PlayerPrefs.GetString("TOTALCOINS"));
-
     static void SetCoins(long coins) => PlayerPrefs.SetString("TOTALCOINS", EncryptionScript.EncryptionInt64(coins));
 
     [Fact]

@@ -34,11 +34,16 @@ public class StoreTests : HostTest
         });
     }
 
+    // Gives each public Text field of the script a label of its own.
+    static void Labels(Component script)
+    {
+        foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.FieldType == typeof(Text)))
+            field.SetValue(script, Add<Text>(typeof(RectTransform)));
+    }
+
     static Component[] Holders() => new Component[] { MainMenu._instance, PlayerController.instance, PlayerJuggling._instance, player_mode5.Instance, Proto6_Controller._instance };
 
     static string[] Prices(Component holder) => holder.GetType().GetFields().Where(f => f.Name.StartsWith("txt_BuyCoins") || f.Name == "txt_NoAds6").Select(f => ((Text)f.GetValue(holder)).text).ToArray();
-
-    static long Coins() => DecryptionScript.DecryptionToLong(PlayerPrefs.GetString("TOTALCOINS"));
 
     [Fact]
     public void OnInitTheStoreFillsThePriceListAndTheScenesPriceLabels()
