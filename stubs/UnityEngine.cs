@@ -95,6 +95,9 @@ namespace UnityEngine
             this.extents = extents;
         }
 
+        // The box of a sprite or collider of that size under the transform's scale.
+        internal static Bounds Around(Transform transform, Vector2 size) => new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * transform.lossyScale.x) / 2, Mathf.Abs(size.y * transform.lossyScale.y) / 2, 0));
+
         internal bool Contains(Vector2 p) => Mathf.Abs(p.x - center.x) <= extents.x && Mathf.Abs(p.y - center.y) <= extents.y;
 
         internal bool Intersects(Bounds o) => Mathf.Abs(o.center.x - center.x) <= o.extents.x + extents.x && Mathf.Abs(o.center.y - center.y) <= o.extents.y + extents.y;
@@ -433,7 +436,7 @@ namespace UnityEngine
         public int sortingOrder;
         public Vector2 size = Vector2.one;
 
-        public Bounds bounds => new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * transform.lossyScale.x) / 2, Mathf.Abs(size.y * transform.lossyScale.y) / 2, 0));
+        public Bounds bounds => Bounds.Around(transform, size);
     }
 
     public class Animator : Component
@@ -463,7 +466,7 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
 
-        internal override Bounds bounds => new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * transform.lossyScale.x) / 2, Mathf.Abs(size.y * transform.lossyScale.y) / 2, 0));
+        internal override Bounds bounds => Bounds.Around(transform, size);
     }
 
     public struct RaycastHit2D
