@@ -97,5 +97,7 @@ public class ColorGridTests : HostTest
         Assert.Equal(blocked, new[] { At(-1.8f, -4.8f), At(-1.8f, -3.6f), At(-1.8f, -2.4f) });
         Assert.Equal(10, Clones().Count(t => t.transform.position.y == 4.8f));
         Assert.InRange(grid.timer_rect.localScale.x, 0.95f, 1f);
+        // The cell that a dropped row left is free again.
+        Assert.Same(DragTile(0.6f, 4.8f, -3, 1.2f), At(-3, 1.2f));
     }
 }
