@@ -56,6 +56,7 @@ public class RingGameTests : HostTest
         Assert.Equal(2, controller.curr_liveBalls.Count);
         GameObject next = controller.curr_liveBalls[1];
         Assert.Equal(colours[controller.color_names.IndexOf(controller.curr_ball_color_name)], next.GetComponent<SpriteRenderer>().color);
+        Assert.NotEqual(0, next.transform.eulerAngles.z);
         Assert.Equal(next.transform.up.x * 1.5f, next.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.Equal(next.transform.up.y * 1.5f, next.GetComponent<Rigidbody2D>().velocity.y, 3);
         Frames(150);
