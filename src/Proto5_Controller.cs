@@ -78,6 +78,7 @@ public class Proto5_Controller : MonoBehaviour
     public void gameover()
     {
         gameover_panel.gameObject.SetActive(true);
+        player_mode5.Instance.is_gameover = true;
     }
 
 }

@@ -7,12 +7,14 @@ public class proto5_ball : MonoBehaviour
     Vector2 box;
     public bool is_iam_in;
     public bool my_call;
+    public string my_color_name;
 
     // Use this for initialization
     void Start()
     {
         my_call = true;
         is_iam_in = true;
+        my_color_name = Proto5_Controller.instance.curr_ball_color_name;
         // Depth 10 gives the world-space top-right corner; the code treats the screen as symmetric
         // about the origin and uses -screen for the opposite edges.
         screen = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 10));
@@ -132,9 +134,9 @@ public class proto5_ball : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D _col)
     {
-        // A collider whose object name matches the current colour name counts as a hit; any other
-        // name ends the game.
-        if (_col.gameObject.name == Proto5_Controller.instance.curr_ball_color_name)
+        // A collider whose object name matches this ball's own colour name counts as a hit; any
+        // other name ends the game.
+        if (_col.gameObject.name == my_color_name)
         {
             if (GameManager.Instance.b_Debug)
             {

@@ -9,8 +9,8 @@ public class RingGameTests : HostTest
     Proto5_Controller controller;
     player_mode5 player;
 
-    // The ring sprite's size sets the inner box (a quarter of it); parts stand above the centre.
-    void LoadProto5(float ringSize, params (string name, float y)[] parts)
+    // The ring as the example builds it: size 4, so the inner box is 1; parts stand on the vertical axis.
+    void LoadProto5(params (string name, float y)[] parts)
     {
         Load("Proto5", () =>
         {
@@ -19,7 +19,7 @@ public class RingGameTests : HostTest
             ball.GetComponent<SpriteRenderer>().size = ball.GetComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.4f);
             ball.GetComponent<BoxCollider2D>().isTrigger = true;
             GameObject ring = Make("Ring", typeof(SpriteRenderer), typeof(ring_mode5));
-            ring.GetComponent<SpriteRenderer>().size = new Vector2(ringSize, ringSize);
+            ring.GetComponent<SpriteRenderer>().size = new Vector2(4, 4);
             foreach (var (name, y) in parts)
             {
                 GameObject part = Make(ring, name, typeof(BoxCollider2D));
@@ -43,7 +43,7 @@ public class RingGameTests : HostTest
     [Fact]
     public void TheFirstClickLaunchesTheBallAndLeavingTheBoxSpawnsTheNextOnce()
     {
-        LoadProto5(4);
+        LoadProto5();
         player.panel_Tutorial.SetActive(true);
         GameObject first = controller.curr_liveBalls[0];
         Frames(5);
@@ -66,22 +66,26 @@ public class RingGameTests : HostTest
     [Fact]
     public void ABallPassesThePartOfItsColourAndAnyOtherPartEndsTheGame()
     {
-        LoadProto5(12, ("Blue", 1.5f), ("Red", 3));
+        LoadProto5(("Blue", 2.3f), ("Red", -2.3f));
         player.panel_Tutorial.SetActive(true);
         GameObject ball = controller.curr_liveBalls[0];
         Input.leftButton = true;
         Seconds(1.2f);
+        // The next ball came in another colour before the first reached its Blue part on the rim.
+        GameObject next = controller.curr_liveBalls[1];
+        Assert.NotEqual("Blue", controller.curr_ball_color_name);
         Assert.Contains("good", log.ToString());
         Assert.False(ball == null || controller.gameover_panel.activeSelf);
+        // The ring turns its Red part into the next ball's way.
+        controller.ring.transform.eulerAngles = new Vector3(0, 0, next.transform.eulerAngles.z + 180);
         Seconds(1);
-        Assert.True(ball == null && controller.gameover_panel.activeSelf);
-        Assert.Single(controller.curr_liveBalls);
+        Assert.True(next == null && controller.gameover_panel.activeSelf);
     }
 
     [Fact]
     public void ADragTurnsTheRingByTheAngleSweptAroundTheOrigin()
     {
-        LoadProto5(4);
+        LoadProto5();
         player.panel_Tutorial.SetActive(true);
         var drag = controller.GetComponent<proto5_drag>();
         controller.ring.transform.eulerAngles = new Vector3(0, 0, 10);
@@ -98,7 +102,7 @@ public class RingGameTests : HostTest
     [Fact]
     public void TheRingTurnsHalfADegreeAFrame()
     {
-        LoadProto5(4);
+        LoadProto5();
         Frames(9);
         Assert.Equal(5, controller.ring.transform.eulerAngles.z, 3);
     }
@@ -106,22 +110,23 @@ public class RingGameTests : HostTest
     [Fact]
     public void TheRingStandsStillUnderTheTutorialAfterGameOverAndWhilePaused()
     {
-        LoadProto5(4);
-        player.panel_Tutorial.SetActive(true);
-        Frames(5);
-        player.panel_Tutorial.SetActive(false);
-        player.is_gameover = true;
-        Frames(5);
-        player.is_gameover = false;
+        LoadProto5(("Red", 2.3f));
         ring_mode5.Instance.is_paused = true;
         Frames(5);
+        ring_mode5.Instance.is_paused = false;
+        player.panel_Tutorial.SetActive(true);
+        Input.leftButton = true;
+        Seconds(1.2f);
+        player.panel_Tutorial.SetActive(false);
+        Frames(5);
+        Assert.True(controller.gameover_panel.activeSelf);
         Assert.Equal(0.5f, controller.ring.transform.eulerAngles.z, 3);
     }
 
     [Fact]
     public void ThePointersAnimationEventsTakeTheFirstFourColours()
     {
-        LoadProto5(4);
+        LoadProto5();
         GameObject pointer = Make("Pointer", typeof(RectTransform), typeof(Image), typeof(UIPointerScript));
         string[] events = { "ChangeToYellow", "ChangeToGreen", "ChangeToBlue", "ChangeToRed" };
         for (int i = 0; i < 4; i++)
