@@ -52,6 +52,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             InitializePurchasing();
 
         }
+        else
+        {
+            UpdateIAPButtons();
+        }
     }
     #endregion
 

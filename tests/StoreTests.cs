@@ -2,6 +2,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -52,6 +53,16 @@ public class StoreTests : HostTest
         Assert.Equal(prices, manager.price_List);
         Assert.Equal(prices.Take(6), Prices(player_mode5.Instance));
         Assert.Equal("$7", BuyProtoScript._instance.txt_BuyMoney.text);
+        Assert.True(manager.b_IAP_Init_Done);
+    }
+
+    [Fact]
+    public void ASceneLoadedAgainWithTheStoreConnectedGetsItsPriceLabels()
+    {
+        LoadStore("Proto5");
+        SceneManager.LoadScene("Proto5");
+        Frames(1);
+        Assert.Equal(prices.Take(6), Prices(player_mode5.Instance));
         Assert.True(manager.b_IAP_Init_Done);
     }
 
