@@ -48,7 +48,7 @@ public class ColorRemover : MonoBehaviour  {
                 randivalue = Random.Range(0, 6);
                 jValue = Random.Range(0, 8);
             }
-            while (tempI == randivalue && tempJ != jValue && COLOR_GRID[randivalue, jValue] == null);
+            while ((tempI == randivalue && tempJ != jValue) || COLOR_GRID[randivalue, jValue] != null);
             tempI = randivalue;
             tempJ = jValue;
             GameObject falling_object = Instantiate(color_prefs[Random.Range(0, color_prefs.Length)], Vector2.zero, Quaternion.identity);
@@ -109,8 +109,14 @@ public class ColorRemover : MonoBehaviour  {
                 }
             }
         }
-        // Only the list is replaced. Leftover strip tiles from the previous deal stay in the
-        // scene.
+        // Leftover strip tiles from the previous deal go, except one that is held.
+        for (int i = 0; i < TempObject.Count; i++)
+        {
+            if (TempObject[i].transform != SelectedColor)
+            {
+                Destroy(TempObject[i]);
+            }
+        }
         TempObject = new List<GameObject>();
         for (int i = 0; i < 6; i++)
         {
@@ -138,9 +144,9 @@ public class ColorRemover : MonoBehaviour  {
                 }
                 SelectedColor = hit.collider.transform;
                 SelectedColor.GetComponent<SpriteRenderer>().sortingOrder = 10;
-                // The picked tile's cell is freed so it can be dropped back there. Row 7 is
-                // skipped.
-                if (temp_j < 7)
+                // The picked tile's cell is freed so it can be dropped back there. A strip tile
+                // holds no cell.
+                if (COLOR_GRID[temp_i, temp_j] == SelectedColor.gameObject)
                 {
                     COLOR_GRID[temp_i, temp_j] = null;
                 }

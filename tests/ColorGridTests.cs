@@ -44,6 +44,8 @@ public class ColorGridTests : HostTest
     [Fact]
     public void TheDealPutsAStripOnTopAndThreeTilesInTheirCells()
     {
+        // With seed 13 a grid tile is first drawn on a cell that another one already holds.
+        UnityEngine.Random.InitState(13);
         LoadGrid();
         Assert.Equal(new[] { -3f, -1.8f, -0.6f, 0.6f, 1.8f, 3f }, Clones().Where(t => t.transform.position.y == 4.8f).Select(t => (float)Math.Round(t.transform.position.x, 2)));
         ColorController[] cells = Clones().Where(t => t.transform.position.y != 4.8f).Select(t => t.GetComponent<ColorController>()).ToArray();
@@ -73,15 +75,20 @@ public class ColorGridTests : HostTest
         LoadGrid();
         GameObject lone = DragTile(-1.8f, 4.8f, 0.6f, -4.8f);
         GameObject blue = DragTile(0.6f, 4.8f, 1.8f, 0);
-        GameObject top = DragTile(-0.6f, 4.8f, -0.6f, 3.6f);
+        GameObject top = DragTile(-0.6f, 4.8f, 1.8f, 3.6f);
         Frames(10);
         foreach (GameObject tile in new[] { lone, blue, top, At(1.8f, 1.2f) })
             Assert.False(tile == null || tile.GetComponent<ColorController>().isChecked);
         Assert.Same(blue, At(1.8f, 0));
-        // A tile picked from the top row keeps its cell taken, so releasing it there keeps it held.
-        Press(-0.6f, 3.6f);
+        // A tile picked from the top row frees its cell, so releasing it there puts it back.
+        Press(1.8f, 3.6f);
         Release();
-        Assert.Equal(10, top.GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.Equal(3, top.GetComponent<SpriteRenderer>().sortingOrder);
+        // The strip tile above it has passed no free cell, so its release keeps it held.
+        GameObject held = At(1.8f, 4.8f);
+        Press(1.8f, 4.8f);
+        Release();
+        Assert.Equal(10, held.GetComponent<SpriteRenderer>().sortingOrder);
         Assert.True(grid.TileHighlighter.activeSelf);
     }
 
@@ -95,7 +102,7 @@ public class ColorGridTests : HostTest
         Assert.Equal(fall, new[] { At(-3, 0), At(1.8f, 0) });
         Assert.All(fall, t => Assert.Equal(4, t.GetComponent<ColorController>().jValue));
         Assert.Equal(blocked, new[] { At(-1.8f, -4.8f), At(-1.8f, -3.6f), At(-1.8f, -2.4f) });
-        Assert.Equal(10, Clones().Count(t => t.transform.position.y == 4.8f));
+        Assert.Equal(6, Clones().Count(t => t.transform.position.y == 4.8f));
         Assert.InRange(grid.timer_rect.localScale.x, 0.95f, 1f);
         // The cell that a dropped row left is free again.
         Assert.Same(DragTile(0.6f, 4.8f, -3, 1.2f), At(-3, 1.2f));
