@@ -68,7 +68,7 @@ public class proto5_ball : MonoBehaviour
             }
             Destroy(gameObject);
         }
-        else if (transform.position.x + GetComponent<SpriteRenderer>().bounds.extents.y < -screen.x)
+        else if (transform.position.x + GetComponent<SpriteRenderer>().bounds.extents.x < -screen.x)
         {
             if (GameManager.Instance.b_Debug)
             {
@@ -116,7 +116,7 @@ public class proto5_ball : MonoBehaviour
             }
             call_instantiate();
         }
-        else if (transform.position.x + GetComponent<SpriteRenderer>().bounds.extents.y < -box.x)
+        else if (transform.position.x + GetComponent<SpriteRenderer>().bounds.extents.x < -box.x)
         {
             is_iam_in = false;
 
