@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace AudienceNetwork
 {
@@ -11,7 +12,7 @@ namespace AudienceNetwork
         /// The queue is static, so it is shared by all instances and any instance's Update drains
         /// it.
         /// </summary>
-        private static readonly Queue<Action> executeOnMainThreadQueue = new Queue<Action>();
+        private static readonly ConcurrentQueue<Action> executeOnMainThreadQueue = new ConcurrentQueue<Action>();
 
         public void executeOnMainThread(Action action)
         {
@@ -21,9 +22,10 @@ namespace AudienceNetwork
         void Update()
         {
             // Actions queued while the queue is being drained also run in that same frame.
-            while (executeOnMainThreadQueue.Count > 0)
+            Action action;
+            while (executeOnMainThreadQueue.TryDequeue(out action))
             {
-                executeOnMainThreadQueue.Dequeue().Invoke();
+                action.Invoke();
             }
         }
 
