@@ -31,7 +31,7 @@ public class Proto5_Controller : MonoBehaviour
 
         // The first ball always uses colour index 2, so color_List and color_names need at least
         // three entries each and must stay index-aligned.
-        temp = (GameObject)Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
+        temp = Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
         int _temp_instatiateBall = 2;
         temp.GetComponent<SpriteRenderer>().color = color_List[_temp_instatiateBall];
         curr_ball_color_name = color_names[_temp_instatiateBall];
@@ -58,7 +58,7 @@ public class Proto5_Controller : MonoBehaviour
 
     public void instatiate_ball()
     {
-        temp = (GameObject)Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
+        temp = Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
         // The upper bound of the integer Random.Range is exclusive, so every index in color_List
         // can be picked.
         int _temp_instatiateBall = Random.Range(0, color_List.Count);

@@ -17,7 +17,7 @@ public class SetPosition : MonoBehaviour
 	{
 		// The screen's top-right corner in world units; with a centred camera, x is half the
 		// visible width.
-		this.CamSize = Camera.main.ScreenToWorldPoint(new Vector2((float)Screen.width, (float)Screen.height));
+		this.CamSize = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
 
         // Mode 2 keeps the editor positions; only mode 3 moves colours to the screen sides.
         if (GameManager.Instance.GAME_MODE == 2)
