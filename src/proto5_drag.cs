@@ -26,17 +26,13 @@ public class proto5_drag : MonoBehaviour
     public void OnMouseDown1()
     {
 
-        float _scr_x = Input.mousePosition.x;
-        float _scr_y = Input.mousePosition.y;
-        first_point = Camera.main.ScreenToWorldPoint(new Vector3(_scr_x, _scr_y, 10));
+        first_point = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
         ring_initial_angle = Proto5_Controller.instance.ring.transform.eulerAngles.z;
     }
 
     public void OnMouseDrag1()
     {
-        float _scr_x = Input.mousePosition.x;
-        float _scr_y = Input.mousePosition.y;
-        curr_point = Camera.main.ScreenToWorldPoint(new Vector3(_scr_x, _scr_y, 10));
+        curr_point = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
 
         // Angles are measured around the world origin, so the ring is assumed to be centred there.
         float angle_a = Mathf.Atan2(first_point.y, first_point.x) * Mathf.Rad2Deg;
@@ -46,14 +42,12 @@ public class proto5_drag : MonoBehaviour
         // turn the ring +20 from its initial angle.
         if (angle_a <= angle_b)
         {
-            float _temp_change_angle = ring_initial_angle + (angle_b - angle_a);
-            Proto5_Controller.instance.ring.transform.eulerAngles = new Vector3(Proto5_Controller.instance.ring.transform.eulerAngles.x, Proto5_Controller.instance.ring.transform.eulerAngles.y, _temp_change_angle);
+            Proto5_Controller.instance.ring.transform.eulerAngles = new Vector3(Proto5_Controller.instance.ring.transform.eulerAngles.x, Proto5_Controller.instance.ring.transform.eulerAngles.y, ring_initial_angle + (angle_b - angle_a));
 
         }
         else
         {
-            float _temp_change_angle = ring_initial_angle + (angle_b - angle_a);
-            Proto5_Controller.instance.ring.transform.eulerAngles = new Vector3(Proto5_Controller.instance.ring.transform.eulerAngles.x, Proto5_Controller.instance.ring.transform.eulerAngles.y, _temp_change_angle);
+            Proto5_Controller.instance.ring.transform.eulerAngles = new Vector3(Proto5_Controller.instance.ring.transform.eulerAngles.x, Proto5_Controller.instance.ring.transform.eulerAngles.y, ring_initial_angle + (angle_b - angle_a));
         }
     }
 }
