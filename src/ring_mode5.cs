@@ -20,7 +20,7 @@ public class ring_mode5 : MonoBehaviour
         {
             // Turns 0.5 degrees per frame, so speed follows frame rate; it stops during the
             // tutorial, after game over, or while paused.
-            base.transform.eulerAngles = new Vector3(base.transform.eulerAngles.x, base.transform.eulerAngles.y, base.transform.eulerAngles.z + 0.5f);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + 0.5f);
         }
     }
 }
