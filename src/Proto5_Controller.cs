@@ -32,9 +32,9 @@ public class Proto5_Controller : MonoBehaviour
         // The first ball always uses colour index 2, so color_List and color_names need at least
         // three entries each and must stay index-aligned.
         temp = Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
-        int _temp_instatiateBall = 2;
-        temp.GetComponent<SpriteRenderer>().color = color_List[_temp_instatiateBall];
-        curr_ball_color_name = color_names[_temp_instatiateBall];
+        int color_index = 2;
+        temp.GetComponent<SpriteRenderer>().color = color_List[color_index];
+        curr_ball_color_name = color_names[color_index];
 
         curr_liveBalls.Add(temp);
     }
@@ -61,9 +61,9 @@ public class Proto5_Controller : MonoBehaviour
         temp = Instantiate(cir_prefab, Vector3.zero, Quaternion.identity);
         // The upper bound of the integer Random.Range is exclusive, so every index in color_List
         // can be picked.
-        int _temp_instatiateBall = Random.Range(0, color_List.Count);
-        temp.GetComponent<SpriteRenderer>().color = color_List[_temp_instatiateBall];
-        curr_ball_color_name = color_names[_temp_instatiateBall];
+        int color_index = Random.Range(0, color_List.Count);
+        temp.GetComponent<SpriteRenderer>().color = color_List[color_index];
+        curr_ball_color_name = color_names[color_index];
 
         // A random whole-degree rotation sets the direction in which transform.up launches the
         // ball.
