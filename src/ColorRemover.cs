@@ -21,7 +21,7 @@ public class ColorRemover : MonoBehaviour  {
     public GameObject TileHighlighter;
     private int iValue, jValue;
     GameObject[] startColorArray = new GameObject[6];
-    List<GameObject> TempObject = new List<GameObject>();
+    List<GameObject> StripTiles = new List<GameObject>();
     private int temp_i, temp_j;
     public RectTransform timer_rect;
     // Use this for initialization
@@ -35,26 +35,26 @@ public class ColorRemover : MonoBehaviour  {
         {
             GameObject colorObj = Instantiate(color_prefs[Random.Range(0, color_prefs.Length)], Vector2.zero, Quaternion.identity);
             colorObj.transform.position = new Vector2(xStart + i * 1.2f, 4.8f);
-            TempObject.Add(colorObj);
+            StripTiles.Add(colorObj);
         }
         int tempI = Random.Range(0, 6);
         int tempJ = Random.Range(0, 8);
-        int randivalue;
-        int jValue;
+        int randIValue;
+        int randJValue;
         for (int i = 0; i < 3; i++)
         {
             do
             {
-                randivalue = Random.Range(0, 6);
-                jValue = Random.Range(0, 8);
+                randIValue = Random.Range(0, 6);
+                randJValue = Random.Range(0, 8);
             }
-            while ((tempI == randivalue && tempJ != jValue) || COLOR_GRID[randivalue, jValue] != null);
-            tempI = randivalue;
-            tempJ = jValue;
+            while ((tempI == randIValue && tempJ != randJValue) || COLOR_GRID[randIValue, randJValue] != null);
+            tempI = randIValue;
+            tempJ = randJValue;
             GameObject falling_object = Instantiate(color_prefs[Random.Range(0, color_prefs.Length)], Vector2.zero, Quaternion.identity);
             falling_object.transform.position = new Vector2(xStart + tempI * 1.2f, yStart + tempJ * 1.2f);
-            falling_object.GetComponent<ColorController>().SetIndexValue(randivalue, jValue);
-            COLOR_GRID[randivalue, jValue] = falling_object;
+            falling_object.GetComponent<ColorController>().SetIndexValue(randIValue, randJValue);
+            COLOR_GRID[randIValue, randJValue] = falling_object;
         }
 
 
@@ -110,20 +110,20 @@ public class ColorRemover : MonoBehaviour  {
             }
         }
         // Leftover strip tiles from the previous deal go, except one that is held.
-        for (int i = 0; i < TempObject.Count; i++)
+        for (int i = 0; i < StripTiles.Count; i++)
         {
-            if (TempObject[i].transform != SelectedColor)
+            if (StripTiles[i].transform != SelectedColor)
             {
-                Destroy(TempObject[i]);
+                Destroy(StripTiles[i]);
             }
         }
-        TempObject = new List<GameObject>();
+        StripTiles = new List<GameObject>();
         for (int i = 0; i < 6; i++)
         {
             GameObject falling_object = Instantiate(color_prefs[Random.Range(0, color_prefs.Length)], Vector2.zero, Quaternion.identity);
             falling_object.transform.position = new Vector2(xStart + i * 1.2f, 4.8f);
             startColorArray[i] = falling_object;
-            TempObject.Add(falling_object);
+            StripTiles.Add(falling_object);
         }
     }
 	// Update is called once per frame
@@ -178,7 +178,7 @@ public class ColorRemover : MonoBehaviour  {
             // Release over an occupied cell does nothing, and the tile stays selected.
             if (COLOR_GRID[iValue, jValue] == null)
             {
-                TempObject.Remove(SelectedColor.gameObject);
+                StripTiles.Remove(SelectedColor.gameObject);
                 SelectedColor.position = new Vector2(xStart + iValue * 1.2f, yStart + jValue * 1.2f);
                 COLOR_GRID[iValue, jValue] = SelectedColor.gameObject;
                 RecursionToRemoveColor(SelectedColor.gameObject, iValue, jValue);
